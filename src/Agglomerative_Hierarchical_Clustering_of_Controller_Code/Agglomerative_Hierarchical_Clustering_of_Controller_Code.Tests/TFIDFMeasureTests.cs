@@ -38,17 +38,31 @@ namespace TFIDF.Tests
                 new[] { 0.058697, 0.0, 0.159040, 0.0 },
                 new[] { 0.0, 0.088046, 0.0, 0.238561 }
             }, NewMeasure().GetTFIDFVecotr());
+
+            //同一行中多次出现的同义词全部归并：2/2*log10(2)=0.301030
+            AssertVectors(new[]
+            {
+                new[] { 0.301030, 0.0 },
+                new[] { 0.0, 0.301030 }
+            }, new TFIDFMeasure(new List<List<string>>
+            {
+                new List<string> { "auto", "auto" },
+                new List<string> { "engine" }
+            }).GetTFIDFVecotr());
         }
 
         [Fact]
         public void GetTFIDFVecotr_GivesManualWordsTheirFactor()
         {
+            //同一实例上先调用另一重载，结果不累积
+            TFIDFMeasure measure = NewMeasure();
+            measure.GetTFIDFVecotr();
             AssertVectors(new[]
             {
                 new[] { 0.058697, 0.8, 0.0, 0.0 },
                 new[] { 0.058697, 0.0, 0.159040, 0.0 },
                 new[] { 0.0, 0.8, 0.0, 0.238561 }
-            }, NewMeasure().GetTFIDFVecotr(new List<string> { "runs" }));
+            }, measure.GetTFIDFVecotr(new List<string> { "runs" }));
         }
     }
 }

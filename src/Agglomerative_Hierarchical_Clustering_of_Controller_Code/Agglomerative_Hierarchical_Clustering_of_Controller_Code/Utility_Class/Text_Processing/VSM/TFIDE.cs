@@ -76,8 +76,9 @@ namespace TFIDF
                     {
                         if (sourcedata.Contains(synonymInput[i][j]))
                         {
-                            sourcedata.Remove(synonymInput[i][j]);
-                            sourcedata.Add(synonymInput[i][0]);
+                            int occur = sourcedata.RemoveAll(word => word == synonymInput[i][j]);
+                            for (int k = 0; k < occur; k++)
+                                sourcedata.Add(synonymInput[i][0]);
                         }
                     }//将同义词"踢"成标准词
                 }
@@ -154,6 +155,7 @@ namespace TFIDF
             double TF = 0.0;
             double IDF = 0.0;
             double TFIDF = 0.0;
+            tfidfVector = new List<List<double>>();
 
             for (int i = 0; i < lineTermFrequence.Count; i++)
             {
@@ -182,6 +184,7 @@ namespace TFIDF
             double TF = 0.0;
             double IDF = 0.0;
             double TFIDF = 0.0;
+            tfidfVector = new List<List<double>>();
 
             for (int i = 0; i < lineTermFrequence.Count; i++)
             {
