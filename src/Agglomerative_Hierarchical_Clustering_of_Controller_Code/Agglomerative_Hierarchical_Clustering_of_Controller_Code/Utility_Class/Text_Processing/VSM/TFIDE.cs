@@ -166,8 +166,8 @@ namespace TFIDF
                         unitTFIDF.Add(0.0);
                     else
                     {
-                        TF = (double)lineTermFrequence[i][term] / (double)lineTermNum[i];
-                        IDF = Math.Log10((double)totalLineNum / (double)totalLineTermFrequence[term]);
+                        TF = (double)lineTermFrequence[i][term] / lineTermNum[i];
+                        IDF = Math.Log10((double)totalLineNum / totalLineTermFrequence[term]);
                         TFIDF = TF * IDF;
                         unitTFIDF.Add(TFIDF);
                     }
@@ -195,8 +195,8 @@ namespace TFIDF
                         unitTFIDF.Add(0.0);
                     else
                     {
-                        TF = (double)lineTermFrequence[i][term] / (double)lineTermNum[i];
-                        IDF = Math.Log10((double)totalLineNum / (double)totalLineTermFrequence[term]);
+                        TF = (double)lineTermFrequence[i][term] / lineTermNum[i];
+                        IDF = Math.Log10((double)totalLineNum / totalLineTermFrequence[term]);
                         TFIDF = TF * IDF;
  
                         if (manualWordList.Contains(term))
