@@ -44,7 +44,7 @@ namespace TFIDF
             string[] input;
             try
             {
-                input = Tool.LoadInput(System.Windows.Forms.Application.StartupPath.ToString() + "\\Data\\Synonym.txt");
+                input = Tool.LoadInput(System.Windows.Forms.Application.StartupPath + "\\Data\\Synonym.txt");
             }
             catch (Exception)
             {
@@ -93,7 +93,7 @@ namespace TFIDF
             string[] input;
             try
             {
-                input = Tool.LoadInput(System.Windows.Forms.Application.StartupPath.ToString() + "\\Data\\Stopwords.txt");
+                input = Tool.LoadInput(System.Windows.Forms.Application.StartupPath + "\\Data\\Stopwords.txt");
             }
             catch (Exception)
             {
